@@ -25,10 +25,6 @@ namespace components
         [Modifiers(Modifiers.Private | Modifiers.Final)]
         private config configFile;
         
-        /// <summary>
-        /// Static running state is never reset, so a second call in the same process keeps counting
-        /// lines and adding to the totals of the first.
-        /// </summary>
         internal static int count = 0;
         
         internal static string label1 = null;
@@ -53,6 +49,9 @@ namespace components
             string result1;
             string result2;
             string result3;
+            count = 0;
+            total1 = 0;
+            total2 = 0;
             // Java Scanner over the file; a missing input file throws FileNotFoundException here,
             // before the try, so nothing needs closing.
             Scanner scanner = new Scanner(new File(inputFile));
