@@ -1,6 +1,7 @@
 namespace components
 {
     using System;
+    using System.Runtime.CompilerServices;
     using TraceLabSDK;
     using IKVM.Attributes;
     using IKVM.Runtime;
@@ -44,6 +45,7 @@ namespace components
         [Throws(new string[] {
                     "java.io.FileNotFoundException",
                     "java.io.IOException"})]
+        [MethodImpl(MethodImplOptions.Synchronized)]
         public static string CsvWriter(string inputFile, string outputFile)
         {
             string result1;
@@ -52,6 +54,8 @@ namespace components
             count = 0;
             total1 = 0;
             total2 = 0;
+            label1 = null;
+            label2 = null;
             // Java Scanner over the file; a missing input file throws FileNotFoundException here,
             // before the try, so nothing needs closing.
             Scanner scanner = new Scanner(new File(inputFile));
@@ -79,10 +83,9 @@ namespace components
                 // the averages become NaN (0/0) rather than throwing.
                 average1 = (total1 / (count - 1));
                 average2 = (total2 / (count - 1));
-                // Mean of the two column averages: averages of 2.0 and 1.0 give 1.5, which is
-                // written as "1.50".
-                average3 = ((average1 + average2) 
-                            / 2);
+                // Pets per house is the sum of the two column averages: averages of 2.0 and 1.0
+                // give 3.0, which is written as "3.00".
+                average3 = (average1 + average2);
                 result1 = ("Average number of " 
                                   + (label1 
                                      + (" per house: " 

@@ -28,9 +28,9 @@ public class CsvColumnsTests
     public void WritesAndStoresTheAveragesOfTheFirstTwoColumns()
     {
         Assert.Equal("Average number of Dogs per house: 2.00Average number of Cats per house: 1.00"
-            + "Average number of Pets per house: 1.50", Run(Input("Dogs\tCats\tFish\n2\t1\t9\n3\t0\t9\n1\t2\t9\n")));
+            + "Average number of Pets per house: 3.00", Run(Input("Dogs\tCats\tFish\n2\t1\t9\n3\t0\t9\n1\t2\t9\n")));
         Assert.Equal("Average number of Dogs per house: 2.00\r\nAverage number of Cats per house: 1.00\r\n"
-            + "Average number of Pets per house: 1.50", File.ReadAllText(output));
+            + "Average number of Pets per house: 3.00", File.ReadAllText(output));
     }
 
     [Fact]
@@ -57,7 +57,7 @@ public class CsvColumnsTests
 
     [Theory]
     [InlineData("Dogs\tCats\n", "NaN", "NaN", "NaN")]
-    [InlineData("Dogs\tCats\n4\t1\n\n", "4.00", "1.00", "2.50")]
+    [InlineData("Dogs\tCats\n4\t1\n\n", "4.00", "1.00", "5.00")]
     public void OnlyLinesAfterTheHeaderUpToTheLastNonBlankOneAreRows(string input, string dogs, string cats, string pets)
     {
         Assert.Equal($"Average number of Dogs per house: {dogs}Average number of Cats per house: {cats}"
@@ -65,10 +65,20 @@ public class CsvColumnsTests
     }
 
     [Fact]
-    public void EachRunInOneProcessGivesItsOwnFilesAverages()
+    public void EachRunInOneProcessOrAtOnceGivesItsOwnFilesAverages()
     {
         Run(Input("Dogs\tCats\n8\t6\n"));
         Assert.Equal("Average number of Birds per house: 1.00Average number of Cats per house: 3.00"
-            + "Average number of Pets per house: 2.00", Run(Input("Birds\tCats\n1\t3\n")));
+            + "Average number of Pets per house: 4.00", Run(Input("Birds\tCats\n1\t3\n")));
+        Assert.DoesNotContain("Birds", (string)Run(Input("")));
+        var start = new Barrier(2);
+        Task<object> RunAtOnce(CsvColumnsTests test, string input) => Task.Factory.StartNew(
+            () => { start.SignalAndWait(); return test.Run(input); }, TaskCreationOptions.LongRunning);
+        var dogs = RunAtOnce(this, Input("Dogs\tCats\n" + string.Concat(Enumerable.Repeat("8\t6\n", 20000))));
+        var birds = RunAtOnce(new CsvColumnsTests(), Input("Birds\tCats\n" + string.Concat(Enumerable.Repeat("1\t3\n", 20000))));
+        Assert.Equal("Average number of Dogs per house: 8.00Average number of Cats per house: 6.00"
+            + "Average number of Pets per house: 14.00", dogs.Result);
+        Assert.Equal("Average number of Birds per house: 1.00Average number of Cats per house: 3.00"
+            + "Average number of Pets per house: 4.00", birds.Result);
     }
 }
