@@ -118,11 +118,11 @@ namespace components
             FileWriter fw = new FileWriter(outputFile);
             BufferedWriter bw = new BufferedWriter(fw);
             try {
-                bw.append(((string)(result1)));
-                bw.append(((string)("\r\n")));
-                bw.append(((string)(result2)));
-                bw.append(((string)("\r\n")));
-                bw.append(((string)(result3)));
+                bw.append(result1);
+                bw.append("\r\n");
+                bw.append(result2);
+                bw.append("\r\n");
+                bw.append(result3);
             }
             catch (System.Exception writeError) {
                 try {
@@ -161,10 +161,10 @@ namespace components
             }
             catch (IOException ex) {
                 global::java.util.logging.Logger.getLogger(ikvm.runtime.Util.getClassFromTypeHandle(typeof(csvColumns).TypeHandle).getName()).
-                log(global::java.util.logging.Level.SEVERE, null, ((global::java.lang.Throwable)ex));
+                log(global::java.util.logging.Level.SEVERE, null, ex);
             }
             // Stores null when the IO failed, so downstream steps must handle a null "contents".
-            this.Workspace.Store("contents", ((object)result));
+            this.Workspace.Store("contents", result);
         }
     }
     
